@@ -1,0 +1,15 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary> Specifies the gender of the user. </summary>
+    public enum Gender
+    {
+        /// <summary> User's gender is unknown. </summary>
+        Unknown,
+
+        /// <summary> User is male. </summary>
+        Male,
+
+        /// <summary> User is female. </summary>
+        Female
+    }
+}

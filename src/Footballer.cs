@@ -135,10 +135,12 @@ public class Footballer : MonoBehaviour
 		if(!block && !slide && !opManager.goal && !opManager.throwBall && !fall && !opManager.outBall && !opManager.timeUp && !opManager.halfTime){
 			if(!opManager.gameStart && ball != null){
 				this.aButton.onClick.RemoveAllListeners();
-				this.aButton.onClick.AddListener(()=>{Shoot();});
+				this.aButton.onClick.AddListener(()=>{ShootPas();});
 			}else if(opManager.gameStart && ball != null){
 				this.aButton.onClick.RemoveAllListeners();
 				this.aButton.onClick.AddListener(()=>{Shoot();});
+				this.bButton.onClick.RemoveAllListeners();
+				this.bButton.onClick.AddListener(()=>{LongShoot();});
 			}else if(opManager.gameStart && ball == null){
 				this.aButton.onClick.RemoveAllListeners();
 				this.aButton.onClick.AddListener(()=>{Slide();});

@@ -198,7 +198,7 @@ public class FootballerAI : MonoBehaviour {
                 else
                 {
                    
-                    int pass = Random.Range(0, 1);
+                    int pass = Random.Range(0, 3);
                     if (pass == 1)
                     {
                         GameObject[] gos = GameObject.FindGameObjectsWithTag("Team2");

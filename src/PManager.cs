@@ -142,7 +142,7 @@ public class PManager : MonoBehaviour
                 PlayerPrefs.SetInt("CLmatchNumber", PlayerPrefs.GetInt("CLmatchNumber") + 1);
                 PlayerPrefs.SetString("CLwin" + PlayerPrefs.GetInt("CLmatchNumber"), team2Name);
                 getCup.SetActive(true);
-                getCup.transform.GetChild(1).GetComponent<Text>().text = "WORLD CUP \n" + team1Name;
+                getCup.transform.GetChild(1).GetComponent<Text>().text = "CHAMPIONS LEAGUE \n" + team1Name;
                 getCup.transform.GetChild(2).GetComponent<Image>().sprite = clImage;
                 yield return new WaitForSeconds(4f);
                 SceneManager.LoadScene("Menu");

@@ -12,15 +12,19 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         Vector2 force;
+        Vector2? movedTo;
+        Vector3 movedFrom;
 
         public Vector2 velocity;
         public float angularVelocity, angularDrag, drag, gravityScale = 1;
         public bool freezeRotation, isKinematic;
 
+        /// <summary>Setting it moves the object at the next physics step, unless the object is moved
+        /// before then.</summary>
         public Vector2 position
         {
-            get { return transform.position; }
-            set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+            get { return movedTo.HasValue && transform.position == movedFrom ? movedTo.Value : (Vector2)transform.position; }
+            set { movedTo = value; movedFrom = transform.position; }
         }
 
         public void AddForceAtPosition(Vector2 force, Vector2 position) { this.force += force; }
@@ -30,11 +34,14 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
+            Vector2 at = position;
             if (!isKinematic)
             {
                 velocity = (velocity + force * dt) * (1 / (1 + drag * dt));
-                position = position + velocity * dt;
+                at += velocity * dt;
             }
+            transform.position = new Vector3(at.x, at.y, transform.position.z);
+            movedTo = null;
             force = Vector2.zero;
         }
     }

@@ -285,9 +285,9 @@ public class OnePlayerMod : MonoBehaviour
 			PlayerPrefs.Save();
 
 		}
-		// The roll runs only while fewer than 17 world matches are recorded. Once the count
-		// reaches 17, nothing further happens here.
-		if (isPlayerSelected == true && gameMod == 0 && PlayerPrefs.GetInt("WCmatchNumber") < 17) 
+		// The roll runs only while fewer than 18 world matches are recorded, so the final (match
+		// 18) is still drawn. Once the count reaches 18, nothing further happens here.
+		if (isPlayerSelected == true && gameMod == 0 && PlayerPrefs.GetInt("WCmatchNumber") < 18) 
 		{
 			if (time > 0)
 			{
@@ -375,8 +375,8 @@ public class OnePlayerMod : MonoBehaviour
 
 			isPlayerSelected = true;
 		}
-		// Same roll as the world tournament, but the limit is 22 recorded matches.
-		if (isPlayerSelected == true && gameMod == 1 && PlayerPrefs.GetInt("CLmatchNumber") < 22) 
+		// Same roll as the world tournament, but the limit is 23 recorded matches.
+		if (isPlayerSelected == true && gameMod == 1 && PlayerPrefs.GetInt("CLmatchNumber") < 23) 
 		{
 			if (time > 0)
 			{

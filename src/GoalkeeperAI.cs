@@ -359,66 +359,36 @@ public class GoalkeeperAI : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D trig2D)
 	{
-		if (!enabled) {
+		if (!enabled || opManager.goal || transform.FindChild ("Ball") == null) {
 			return;
 		}
 
 		if (trig2D.gameObject.name == "Team1Goal" || trig2D.gameObject.name == "Team2Goal") {
-			if (transform.FindChild ("Ball") != null) {
-				GameObject heldBall = transform.FindChild ("Ball").gameObject;
+			bool team1Scores = (transform.tag == "Team1") != (trig2D.gameObject.name == transform.tag + "Goal");
 
-				if (opManager.whichHalf == 0) {
-					if (!opManager.goal) {
-						if (transform.tag == "Team1" && trig2D.gameObject.name == transform.tag + "Goal") {
-							opManager.team2GoalSize++;
-							opManager.santraPlayerName = opManager.team1;
-						} else if (transform.tag == "Team1" && trig2D.gameObject.name != transform.tag + "Goal") {
-							opManager.team1GoalSize++;
-							opManager.santraPlayerName = opManager.team2;
-						} else if (transform.tag == "Team2" && trig2D.gameObject.name == transform.tag + "Goal") {
-							opManager.team1GoalSize++;
-							opManager.santraPlayerName = opManager.team2;
-						} else if (transform.tag == "Team2" && trig2D.gameObject.name != transform.tag + "Goal") {
-							opManager.team2GoalSize++;
-							opManager.santraPlayerName = opManager.team1;
-						}
-
-						// The goal trigger is turned off so the same goal cannot be counted again
-						// before the manager resets play.
-						trig2D.GetComponent<BoxCollider2D> ().enabled = false;
-						if (heldBall.GetComponent<Rigidbody2D> () != null) {
-							heldBall.GetComponent<Rigidbody2D> ().drag = 10f;
-						}
-						opManager.goal = true;
-						opManager.Goal ();
-						heldBall.GetComponent<Animator> ().Play ("BallIdle");
-					}
-				} else if (opManager.whichHalf == 1) {
-					if (!opManager.goal) {
-						if (transform.tag == "Team1" && trig2D.gameObject.name == transform.tag + "Goal") {
-							opManager.team2SecondGoalSize++;
-							opManager.santraPlayerName = opManager.team1;
-						} else if (transform.tag == "Team1" && trig2D.gameObject.name != transform.tag + "Goal") {
-							opManager.team1SecondGoalSize++;
-							opManager.santraPlayerName = opManager.team2;
-						} else if (transform.tag == "Team2" && trig2D.gameObject.name == transform.tag + "Goal") {
-							opManager.team1SecondGoalSize++;
-							opManager.santraPlayerName = opManager.team2;
-						} else if (transform.tag == "Team2" && trig2D.gameObject.name != transform.tag + "Goal") {
-							opManager.team2SecondGoalSize++;
-							opManager.santraPlayerName = opManager.team1;
-						}
-
-						trig2D.GetComponent<BoxCollider2D> ().enabled = false;
-						if (heldBall.GetComponent<Rigidbody2D> () != null) {
-							heldBall.GetComponent<Rigidbody2D> ().drag = 10f;
-						}
-						opManager.goal = true;
-						opManager.Goal ();
-						heldBall.GetComponent<Animator> ().Play ("BallIdle");
-					}
-				}
+			if (opManager.whichHalf == 0 && team1Scores) {
+				opManager.team1GoalSize++;
+			} else if (opManager.whichHalf == 0) {
+				opManager.team2GoalSize++;
+			} else if (opManager.whichHalf == 1 && team1Scores) {
+				opManager.team1SecondGoalSize++;
+			} else if (opManager.whichHalf == 1) {
+				opManager.team2SecondGoalSize++;
+			} else {
+				return;
 			}
+
+			// The side that conceded kicks off. The goal trigger is turned off so the same goal
+			// cannot be counted again before the manager resets play.
+			opManager.santraPlayerName = team1Scores ? opManager.team2 : opManager.team1;
+			GameObject heldBall = transform.FindChild ("Ball").gameObject;
+			trig2D.GetComponent<BoxCollider2D> ().enabled = false;
+			if (heldBall.GetComponent<Rigidbody2D> () != null) {
+				heldBall.GetComponent<Rigidbody2D> ().drag = 10f;
+			}
+			opManager.goal = true;
+			opManager.Goal ();
+			heldBall.GetComponent<Animator> ().Play ("BallIdle");
 		}
 	}
 

@@ -30,6 +30,9 @@ namespace UnityStandardAssets.CrossPlatformInput
             CrossPlatformInputManager.SetAxis("Vertical", held.y);
         }
 
+        /// <summary>A stick that comes up is let go.</summary>
+        void OnEnable() { Hold(0, 0); }
+
         void Update()
         {
             if (held != Vector2.zero) delta = held;

@@ -47,7 +47,7 @@ public static class Scenes
 
     static void RegisterTeam(string team)
     {
-        Resources.Register(team + "Footballer", Player(team + "Footballer", 0.3f));
+        Resources.Register(team + "Footballer", Player(team + "Footballer", 0.2f));
         Resources.Register(team + "Goalkeeper", Player(team + "Goalkeeper", 0.4f));
         Resources.Register("Teams/" + team + "/" + team, Enumerable.Range(0, 36).Select(i => new Sprite { name = team + "_" + i }).ToArray());
         Resources.Register("Teams/" + team + "/" + team + "P", Enumerable.Range(0, 8).Select(i => new Sprite { name = team + "P_" + i }).ToArray());
@@ -127,12 +127,12 @@ public static class Scenes
 
         var ball = new GameObject("Ball");
         ball.AddComponent<Rigidbody2D>().gravityScale = 0;
-        ball.AddComponent<CircleCollider2D>().radius = 0.1f;
+        ball.AddComponent<CircleCollider2D>().radius = 0.06f;
         ball.AddComponent<Animator>();
         ball.AddComponent<Ball>();
 
-        GoalTrigger("Team1Goal", new Vector2(0, -17.15f), new Vector2(7, 0.6f));
-        GoalTrigger("Team2Goal", new Vector2(0, 17.15f), new Vector2(7, 0.6f));
+        GoalTrigger("Team1Goal", new Vector2(0, -17.4f), new Vector2(7, 0.2f));
+        GoalTrigger("Team2Goal", new Vector2(0, 17.4f), new Vector2(7, 0.2f));
 
         Transform canvas = Make("Canvas").transform;
         manager.timer = Text("Timer", canvas);

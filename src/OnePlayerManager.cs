@@ -756,6 +756,7 @@ public class OnePlayerManager : MonoBehaviour {
 	public void SetCornerFootballers(string side,string parentTag,List<GameObject> t1Players,List<GameObject> t2Players,Vector2 lastPos){
 		ResetPhysic ();
 		whistleAudio.PlayOneShot (whistleSound);
+		ball.transform.parent = null;
 		if (parentTag == "Team1") {
 
 				if (side == "Up") {

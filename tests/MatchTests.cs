@@ -136,13 +136,16 @@ public class MatchTests : GameTest
     }
 
     [Theory]
-    [InlineData(-17.4f, "OutScreen", "EnglandFootballer(Clone)", 2f)]  // behind the human's goal line: a corner
-    [InlineData(17.4f, "GOutScreen", "EnglandGoalkeeper(Clone)", 3.3f)]  // behind the computer's: a goal kick
-    public void BallOverAnEndLineGivesACornerOrAGoalKick(float y, string banner, string taker, float kickAfter)
+    [InlineData(-17.4f, "OutScreen", "EnglandFootballer(Clone)", 2f, true)]  // carried behind the human's goal line: a corner
+    [InlineData(17.4f, "GOutScreen", "EnglandGoalkeeper(Clone)", 3.3f, false)]  // loose behind the computer's: a goal kick
+    public void BallOverAnEndLineGivesACornerOrAGoalKick(float y, string banner, string taker, float kickAfter, bool carried)
     {
         KickOff();
-        LooseBall(5, y, "Team1", 0, y);
+        if (carried) Santra.transform.position = new Vector2(5, y + 0.2f);
+        else LooseBall(5, y, "Team1", 0, y);
+        Stick(0, carried ? -1 : 0);
         Wait(0.5f);
+        Stick(0, 0);
         Assert.NotNull(Find(banner));
         Assert.True(Manager.outBall);
         Assert.Equal(taker, TheBall.transform.parent.name);

@@ -254,7 +254,7 @@ public class GoalkeeperAI : MonoBehaviour
 			transform.rotation = Quaternion.Euler (0, 0, zRot);
 			Stop ();
 
-			StartCoroutine (LongCatchBall ());
+			StartCoroutine (EndCatch ());
 			animator.Play ("GCatchLong");
 			return true;
 		}
@@ -343,7 +343,7 @@ public class GoalkeeperAI : MonoBehaviour
 
 				if (!longCatch) {
 					catchBall = true;
-					StartCoroutine (CatchBall ());
+					StartCoroutine (EndCatch ());
 				}
 
 				break;
@@ -393,23 +393,13 @@ public class GoalkeeperAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Both catch coroutines release the catch state after 1.3 seconds and face the keeper up the
+	/// A catch or a dive ends after 1.3 seconds (the two never overlap), and the keeper faces up the
 	/// field again.
 	/// </summary>
-	IEnumerator CatchBall ()
+	IEnumerator EndCatch ()
 	{
 		yield return new WaitForSeconds (1.3f);
 		catchBall = false;
-		zRot = facing;
-
-		if (transform.FindChild ("Ball") != null) {
-			animator.Play ("GHold");
-		}
-	}
-
-	IEnumerator LongCatchBall ()
-	{
-		yield return new WaitForSeconds (1.3f);
 		longCatch = false;
 		zRot = facing;
 

@@ -22,9 +22,6 @@ namespace UnityEngine
         static string sceneToLoad;
         static GameObject clicked;
 
-        /// <summary>Exceptions that the scripts threw; the engine logs them and plays on.</summary>
-        public static readonly List<Exception> exceptions = new List<Exception>();
-
         /// <summary>Called with a scene's name each time it is loaded.</summary>
         public static Action<string> SceneLoaded;
 
@@ -165,7 +162,6 @@ namespace UnityEngine
             foreach (GameObject go in scene.ToList()) DestroyNow(go);
             scene.Clear();
             destroys.Clear();
-            exceptions.Clear();
             Physics2D.Reset();
             Input.pressed.Clear();
             sceneToLoad = null;

@@ -193,11 +193,7 @@ namespace UnityEngine
 
         public static void Log(object message) { output(Convert.ToString(message, CultureInfo.InvariantCulture)); }
 
-        public static void LogException(Exception exception)
-        {
-            Engine.exceptions.Add(exception);
-            output(exception.ToString());
-        }
+        public static void LogException(Exception exception) { output(exception.ToString()); }
 
         public static void DrawLine(Vector3 start, Vector3 end) { }
     }

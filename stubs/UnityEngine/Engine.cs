@@ -16,7 +16,6 @@ namespace UnityEngine
         internal static int frame;
         internal static double time;
 
-        static int lastId;
         static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static string sceneToLoad;
@@ -26,8 +25,6 @@ namespace UnityEngine
         public static Action<string> SceneLoaded;
 
         public static string sceneName { get; private set; }
-
-        internal static int NextId() { return ++lastId; }
 
         /// <summary>Registers the code that builds a scene's objects.</summary>
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }

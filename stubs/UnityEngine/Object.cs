@@ -69,7 +69,6 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
-        internal readonly int id;
         internal readonly List<Component> components = new List<Component>();
         internal bool asset;
         bool active = true;
@@ -82,7 +81,6 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            id = Engine.NextId();
             transform = new Transform { gameObject = this };
             components.Add(transform);
             Engine.scene.Add(this);

@@ -33,11 +33,7 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             if (!scenes.TryGetValue(name, out Action build)) throw new ArgumentException("No scene is registered as " + name);
-            foreach (GameObject go in scene.ToList()) DestroyNow(go);
-            scene.Clear();
-            destroys.Clear();
-            Physics2D.Reset();
-            EventSystems.EventSystem.current.Select(null);
+            ClearScene();
             sceneName = name;
             build();
             SceneLoaded?.Invoke(name);
@@ -90,9 +86,11 @@ namespace UnityEngine
             RunScripts("Update");
 
             foreach (MonoBehaviour b in Live<MonoBehaviour>(true))
+            {
                 foreach (Routine r in b.routines.ToList())
                     if (!r.done && r.lastFrame < frame && time >= r.resumeAt - 1e-6) r.Advance();
-            foreach (MonoBehaviour b in scene.SelectMany(g => g.components.OfType<MonoBehaviour>())) b.routines.RemoveAll(r => r.done);
+                b.routines.RemoveAll(r => r.done);
+            }
 
             foreach (var d in destroys.Where(d => d.at <= time + 1e-6).ToList())
             {
@@ -153,13 +151,19 @@ namespace UnityEngine
             if (c is MonoBehaviour b) b.StopAllCoroutines();
         }
 
-        /// <summary>Clears the scene, time, input and saved state, for a fresh start.</summary>
-        public static void Reset()
+        static void ClearScene()
         {
             foreach (GameObject go in scene.ToList()) DestroyNow(go);
             scene.Clear();
             destroys.Clear();
             Physics2D.Reset();
+            EventSystems.EventSystem.current.Select(null);
+        }
+
+        /// <summary>Clears the scene, time scale and input, for a fresh start.</summary>
+        public static void Reset()
+        {
+            ClearScene();
             Input.pressed.Clear();
             sceneToLoad = null;
             clicked = null;

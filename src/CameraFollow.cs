@@ -24,8 +24,7 @@ public class CameraFollow : MonoBehaviour
     }
 
     /// <summary>
-    /// Limits are keyed to exact pixel widths. Any other width leaves both at 0, which pins the
-    /// camera's x to 0.
+    /// Limits are keyed to exact pixel widths. Any other width takes the 1920 limits.
     /// </summary>
     void CheckWidth()
     {
@@ -61,6 +60,7 @@ public class CameraFollow : MonoBehaviour
                 xPos[1] = 5.68f;
                 break;
 
+            default:
             case 1920:
                 xPos[0] = -5.66f;
                 xPos[1] = 5.66f;

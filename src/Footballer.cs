@@ -221,7 +221,7 @@ public class Footballer : MonoBehaviour
 				animator.Play("FThrow");
 
 				this.zRot = 135;
-			}else if(rot_z <= -2.61f && rot_z <= 2.6f){
+			}else if(rot_z <= -2.61f || rot_z > 2.61f){
 				animator.Play("FThrow");
 				this.zRot = 90f;
 			}else{

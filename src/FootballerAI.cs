@@ -947,6 +947,7 @@ public class FootballerAI : MonoBehaviour {
                 velocity = new Vector2(-4, -4);
                 break;
             case -180:
+            case 180:
                 velocity = new Vector2(-4, 0);
                 break;
             case 135:
@@ -1161,7 +1162,7 @@ public class FootballerAI : MonoBehaviour {
                     }
                     Destroy(c2D.collider.gameObject.GetComponent<Rigidbody2D>());
                     c2D.collider.transform.parent = gameObject.transform;
-                    if (!opManager.throwBall || !opManager.outBall)
+                    if (!opManager.throwBall && !opManager.outBall)
                     {
                         // An offset of 0.1 places the ball in front of the feet, and 0.03 places
                         // it closer for a throw-in.

@@ -97,7 +97,8 @@ public class Goalkeeper : MonoBehaviour
 			}
 		} else {
 			// While play is stopped for a goal, throw-in, time-up or half-time, the body is
-			// halted. The velocity field is still applied further down this frame.
+			// halted, and so is the velocity field that is applied further down this frame.
+			velocity = Vector2.zero;
 			GetComponent<Rigidbody2D> ().velocity = Vector2.zero; 
 			GetComponent<Rigidbody2D> ().angularVelocity = 0;
 			GetComponent<Rigidbody2D> ().angularDrag = 0;
@@ -220,6 +221,7 @@ public class Goalkeeper : MonoBehaviour
 				if (hitup.collider != null) {
 					if (hitup.collider.name == ("Ball")) {
 						longCatch = true;
+						zRot = 0;
 						transform.rotation = Quaternion.Euler (0, 0, 0);
 
 						StartCoroutine (LongCatchBall ());
@@ -342,7 +344,7 @@ public class Goalkeeper : MonoBehaviour
 					velocity.y = -2;
 
 					zRot = -225;
-				} else if (rotationVelocity <= -2.61f && rotationVelocity <= 2.6f) {
+				} else if (rotationVelocity <= -2.61f || rotationVelocity > 2.61f) {
 					move = true;
 
 					velocity.x = -2;
@@ -556,13 +558,13 @@ public class Goalkeeper : MonoBehaviour
 
 	/// <summary>
 	/// Both catch coroutines release the catch state after 1.3 seconds and face the keeper forward
-	/// again.
+	/// again, down the field in the upper half and up it in the lower.
 	/// </summary>
 	IEnumerator CatchBall ()
 	{
 		yield return new WaitForSeconds (1.3f);
 		catchBall = false;
-		zRot = 0;
+		zRot = transform.position.y > 0 ? 180 : 0;
 
 		if (ball != null) {
 			animator.Play ("GHold");
@@ -573,7 +575,7 @@ public class Goalkeeper : MonoBehaviour
 	{
 		yield return new WaitForSeconds (1.3f);
 		longCatch = false;
-		zRot = 0;
+		zRot = transform.position.y > 0 ? 180 : 0;
 
 		if (ball != null) {
 			animator.Play ("GHold");

@@ -560,9 +560,7 @@ public class OnePlayerManager : MonoBehaviour {
 
 					GameObject[] t1Santra = GameObject.FindGameObjectsWithTag ("Team1");
 					foreach(GameObject sn in t1Santra){
-						// This branch needs both "Footballer" and "Santra" in the name, while the
-						// Down branch needs either one. The two select different players.
-						if (sn.name.Contains ("Footballer") && sn.name.Contains("Santra")) {
+						if (sn.name.Contains ("Footballer") || sn.name.Contains("Santra")) {
 							if (sn.GetComponent<Footballer> ().enabled) {
 								sn.GetComponent<Footballer> ().enabled = false;
 								sn.GetComponent<FootballerAI> ().enabled = true;
@@ -1090,6 +1088,7 @@ public class OnePlayerManager : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Menu");
     }
 

@@ -268,7 +268,7 @@ public class OnePlayerMod : MonoBehaviour
 	{
 		// A click selects the player's team only when nothing is chosen yet and the clicked object
 		// sits directly under WCTeams.
-		if (Input.GetMouseButtonDown (0) && EventSystem.current.IsPointerOverGameObject () && isPlayerSelected == false && EventSystem.current.currentSelectedGameObject.transform.parent.name == "WCTeams") 
+		if (Input.GetMouseButtonDown (0) && EventSystem.current.IsPointerOverGameObject () && isPlayerSelected == false && EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.transform.parent.name == "WCTeams") 
 		{
 			PTeam = EventSystem.current.currentSelectedGameObject.name; 
 
@@ -360,7 +360,7 @@ public class OnePlayerMod : MonoBehaviour
 	}
 	void ChampionsLeagueSelect ()
 	{
-		if (Input.GetMouseButtonDown (0) && EventSystem.current.IsPointerOverGameObject () && isPlayerSelected == false && EventSystem.current.currentSelectedGameObject.transform.parent.name == "CLTeams") 
+		if (Input.GetMouseButtonDown (0) && EventSystem.current.IsPointerOverGameObject () && isPlayerSelected == false && EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.transform.parent.name == "CLTeams") 
 		{
 			PTeam = EventSystem.current.currentSelectedGameObject.name; 
 

@@ -204,9 +204,9 @@ public class PFootballer : MonoBehaviour
         // Only Team1 responds to the button. The computer side shoots from ShootAI instead.
         if (transform.tag == "Team1")
         {
-            shoot = true;
             if (transform.name.Contains("Footballer"))
             {
+                shoot = true;
                 GetComponent<AudioSource>().PlayOneShot(shootSound);
                 if (GetComponent<AudioSource>().isPlaying)
                 {

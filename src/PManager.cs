@@ -264,6 +264,7 @@ public class PManager : MonoBehaviour
 
     public void YesBtn()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Menu");
     }
 }

@@ -100,4 +100,44 @@ public class GoalkeeperTests : GameTest
         Assert.Null(ball.transform.parent);
         Assert.True(ball.GetComponent<Rigidbody2D>().velocity.y > 3, "kicked up the field");
     }
+
+    [Fact]
+    public void TheHumanSidesKeeperRunsStraightLeftAndHaltsWhenTimeIsUp()
+    {
+        StartMatch();
+        Transform keeper = Find("BrazilGoalkeeper(Clone)").transform;
+        LooseBall(new Vector2(3f, -15.6f), Vector2.zero).GetComponent<Ball>().timer = 0;
+        Wait(0.1f);
+        Assert.True(keeper.GetComponent<Goalkeeper>().enabled);
+        float x = keeper.position.x;
+        Stick(-1, 0);
+        Wait(0.5f);
+        Assert.InRange(keeper.position.x, x - 1.1f, x - 0.8f);
+
+        Manager.minute = 0;
+        Manager.second = 5;
+        Manager.asd = 0;
+        Wait(0.7f);
+        Assert.True(Manager.timeUp);
+        x = keeper.position.x;
+        Wait(0.5f);
+        Assert.Equal(x, keeper.position.x, 3);
+    }
+
+    [Fact]
+    public void TheHumanSidesKeeperDivingUpRightFacesThatWay()
+    {
+        StartMatch();
+        Transform keeper = Find("BrazilGoalkeeper(Clone)").transform;
+        LooseBall(new Vector2(3f, -15.6f), Vector2.zero).GetComponent<Ball>().timer = 0;
+        Wait(0.1f);
+        Stick(1, 0); // turns him right
+        Wait(0.2f);
+        Stick(0, 0);
+        Wait(0.04f);
+        LooseBall((Vector2)keeper.position + new Vector2(0.7f, 0.7f), Vector2.zero);
+        Wait(0.04f);
+        Assert.True(keeper.GetComponent<Goalkeeper>().longCatch);
+        Assert.Equal(1f, keeper.up.y, 3);
+    }
 }

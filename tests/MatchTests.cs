@@ -260,6 +260,7 @@ public class MatchTests : GameTest
         Key(KeyCode.Escape);
         Click("Yes");
         Assert.Equal("Menu", Engine.sceneName);
+        Assert.Equal(1, Time.timeScale);
         Assert.Equal(0, PlayerPrefs.GetInt("WC"));
     }
 
@@ -361,7 +362,7 @@ public class MatchTests : GameTest
     [Theory]
     [InlineData(1280, 5.68f)]
     [InlineData(480, 6.7f)]
-    [InlineData(1000, 0f)]  // a width the camera has no limits for
+    [InlineData(1000, 5.66f)]  // a width with no limits of its own takes the 1920 ones
     public void CameraStopsAtTheLimitsOfTheScreensWidth(int width, float limit)
     {
         Screen.width = width;

@@ -37,6 +37,7 @@ public class ShootoutTests : GameTest
         Wait(2f);
         Find("EnglandFootballer").GetComponent<PFootballer>().randomShoot = 2; // the computer's draw: x = +3.9
         Stick(1, 0);
+        Click("AButton"); // A does not stop the human's keeper from diving
         Wait(2.8f);
         Assert.Equal(new Vector3(0, -2.8f, 0), Find("Ball").transform.position);
         Wait(1.2f);
@@ -93,6 +94,7 @@ public class ShootoutTests : GameTest
         Key(KeyCode.Escape);
         Click("Yes");
         Assert.Equal("Menu", Engine.sceneName);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]

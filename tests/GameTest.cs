@@ -51,6 +51,15 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Find(string name) { return GameObject.Find(name); }
 
+    /// <summary>The match clock at that time, with its next five-second step due.</summary>
+    protected static void ClockAt(int minute, int second)
+    {
+        OnePlayerManager manager = Camera.main.GetComponent<OnePlayerManager>();
+        manager.minute = minute;
+        manager.second = second;
+        manager.asd = 0;
+    }
+
     /// <summary>A run in progress, as the tournament screen saves it.</summary>
     protected static void SaveRun(int gameMod, string team1, string team2, int matchNumber)
     {

@@ -26,6 +26,17 @@ public class GoalkeeperTests : GameTest
         return ball;
     }
 
+    /// <summary>A loose ball to the right of team 1's keeper, nearest to him, hands him to the human.</summary>
+    static Transform KeeperHandedToTheHuman()
+    {
+        StartMatch();
+        Transform keeper = Find("BrazilGoalkeeper(Clone)").transform;
+        LooseBall(new Vector2(3f, -15.6f), Vector2.zero).GetComponent<Ball>().timer = 0;
+        Wait(0.1f);
+        Assert.True(keeper.GetComponent<Goalkeeper>().enabled);
+        return keeper;
+    }
+
     [Fact]
     public void TeamTwosKeeperCatchesAShotHoldsItAndKicksItDownTheField()
     {
@@ -104,19 +115,13 @@ public class GoalkeeperTests : GameTest
     [Fact]
     public void TheHumanSidesKeeperRunsStraightLeftAndHaltsWhenTimeIsUp()
     {
-        StartMatch();
-        Transform keeper = Find("BrazilGoalkeeper(Clone)").transform;
-        LooseBall(new Vector2(3f, -15.6f), Vector2.zero).GetComponent<Ball>().timer = 0;
-        Wait(0.1f);
-        Assert.True(keeper.GetComponent<Goalkeeper>().enabled);
+        Transform keeper = KeeperHandedToTheHuman();
         float x = keeper.position.x;
         Stick(-1, 0);
         Wait(0.5f);
         Assert.InRange(keeper.position.x, x - 1.1f, x - 0.8f);
 
-        Manager.minute = 0;
-        Manager.second = 5;
-        Manager.asd = 0;
+        ClockAt(0, 5);
         Wait(0.7f);
         Assert.True(Manager.timeUp);
         x = keeper.position.x;
@@ -127,10 +132,7 @@ public class GoalkeeperTests : GameTest
     [Fact]
     public void TheHumanSidesKeeperDivingUpRightFacesThatWay()
     {
-        StartMatch();
-        Transform keeper = Find("BrazilGoalkeeper(Clone)").transform;
-        LooseBall(new Vector2(3f, -15.6f), Vector2.zero).GetComponent<Ball>().timer = 0;
-        Wait(0.1f);
+        Transform keeper = KeeperHandedToTheHuman();
         Stick(1, 0); // turns him right
         Wait(0.2f);
         Stick(0, 0);

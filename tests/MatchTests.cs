@@ -33,13 +33,6 @@ public class MatchTests : GameTest
         Wait(9f);
     }
 
-    static void ClockAt(int minute, int second)
-    {
-        Manager.minute = minute;
-        Manager.second = second;
-        Manager.asd = 0;
-    }
-
     // The ball loose at (x, y), last touched by the tagged side, rolling at (vx, vy).
     static void LooseBall(float x, float y, string tag, float vx = 0, float vy = 0)
     {

@@ -17,7 +17,7 @@ public class OnePlayerManager : MonoBehaviour {
 	t2FootballerSize,
 	whichHalf;
 
-	public float minute,second,asd;
+	public float minute,second,clockTime;
 
 	public Text timer,t1Name,t2Name,
 	ft1Score,ft2Score,
@@ -163,13 +163,13 @@ public class OnePlayerManager : MonoBehaviour {
 		// pause and the half-time screen all freeze it.
 		if (gameStart && !throwBall && !outBall && !timeUp && !halfTime) {
 
-			// asd grows by 0.1 per real second and fires SetTimer at 0.06, so one 5-second clock
-			// step takes about 0.6 s. From 30 : 0, a half therefore lasts 360 steps, roughly 3.6
-			// real minutes of open play.
-			asd += 0.1f * Time.deltaTime;
+			// clockTime grows by 0.1 per real second and fires SetTimer at 0.06, so one 5-second
+			// clock step takes about 0.6 s. From 30 : 0, a half therefore lasts 360 steps, roughly
+			// 3.6 real minutes of open play.
+			clockTime += 0.1f * Time.deltaTime;
 
-			if (asd >= 0.06f) {
-				asd = 0;
+			if (clockTime >= 0.06f) {
+				clockTime = 0;
 				SetTimer ();
 			}
 		}

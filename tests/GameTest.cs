@@ -57,7 +57,7 @@ public abstract class GameTest : IDisposable
         OnePlayerManager manager = Camera.main.GetComponent<OnePlayerManager>();
         manager.minute = minute;
         manager.second = second;
-        manager.asd = 0;
+        manager.clockTime = 0;
     }
 
     /// <summary>A run in progress, as the tournament screen saves it.</summary>

@@ -141,13 +141,13 @@ public class OnePlayerMod : MonoBehaviour
 				{
 					// Each WCwin key holds the name of a beaten team. It is coloured red and taken
 					// out of the opponent pool so it cannot be drawn again.
-					GameObject.Find (PlayerPrefs.GetString ("WCwin"+z)).transform.FindChild ("Text").GetComponent<Text>().color = new Color32(255, 50, 50, 255);
+					GameObject.Find (PlayerPrefs.GetString ("WCwin"+z)).transform.FindChild ("Text").GetComponent<Text>().color = selected;
 
-					GameObject getWlooser = GameObject.Find(PlayerPrefs.GetString("WCwin" + z));
+					GameObject beatenTeam = GameObject.Find(PlayerPrefs.GetString("WCwin" + z));
 
-					if(getWlooser != null)
+					if(beatenTeam != null)
 					{
-						WCTeams.Remove(getWlooser);
+						WCTeams.Remove(beatenTeam);
 					}
 				}
 
@@ -168,13 +168,13 @@ public class OnePlayerMod : MonoBehaviour
 					// nothing, so repeating this inside the loop is harmless.
 					CLTeams.Remove(getCLTeams.transform.FindChild(PlayerPrefs.GetString("CLteam1")).gameObject);
 
-					GameObject.Find (PlayerPrefs.GetString ("CLwin"+z)).transform.FindChild ("Text").GetComponent<Text>().color = new Color32(255, 50, 50, 255);
+					GameObject.Find (PlayerPrefs.GetString ("CLwin"+z)).transform.FindChild ("Text").GetComponent<Text>().color = selected;
 
-					GameObject getWlooser = GameObject.Find(PlayerPrefs.GetString("CLwin" + z));
+					GameObject beatenTeam = GameObject.Find(PlayerPrefs.GetString("CLwin" + z));
 
-					if(getWlooser != null)
+					if(beatenTeam != null)
 					{
-						CLTeams.Remove(getWlooser);
+						CLTeams.Remove(beatenTeam);
 					}
 				}
 
@@ -486,13 +486,13 @@ public class OnePlayerMod : MonoBehaviour
 
 			for(int x = 1 ; x <= PlayerPrefs.GetInt("WCmatchNumber") ; x++)
 			{
-				GameObject.Find (PlayerPrefs.GetString ("WCwin" + x)).transform.FindChild ("Text").GetComponent<Text>().color = new Color32(255, 50, 50, 255);
+				GameObject.Find (PlayerPrefs.GetString ("WCwin" + x)).transform.FindChild ("Text").GetComponent<Text>().color = selected;
 
-				GameObject getWlooser = GameObject.Find(PlayerPrefs.GetString("WCwin" + x));
+				GameObject beatenTeam = GameObject.Find(PlayerPrefs.GetString("WCwin" + x));
 
-				if(getWlooser != null)
+				if(beatenTeam != null)
 				{
-					WCTeams.Remove(getWlooser);
+					WCTeams.Remove(beatenTeam);
 				}
 			}
 
@@ -527,13 +527,13 @@ public class OnePlayerMod : MonoBehaviour
 
 			for(int x = 1 ; x <= PlayerPrefs.GetInt("CLmatchNumber") ; x++)
 			{
-				GameObject.Find (PlayerPrefs.GetString ("CLwin"+x)).transform.FindChild ("Text").GetComponent<Text>().color = new Color32(255, 50, 50, 255);
+				GameObject.Find (PlayerPrefs.GetString ("CLwin"+x)).transform.FindChild ("Text").GetComponent<Text>().color = selected;
 
-				GameObject getWlooser = GameObject.Find(PlayerPrefs.GetString("CLwin" + x));
+				GameObject beatenTeam = GameObject.Find(PlayerPrefs.GetString("CLwin" + x));
 
-				if(getWlooser != null)
+				if(beatenTeam != null)
 				{
-					CLTeams.Remove(getWlooser);
+					CLTeams.Remove(beatenTeam);
 				}
 			}
 

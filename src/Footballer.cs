@@ -337,7 +337,7 @@ public class Footballer : MonoBehaviour
 		this.selectedPObj = this.transform.FindChild("Selected").gameObject;
 		this.selectedPObj.SetActive(true);
 
-		Footballer[] allFballers = UnityEngine.Object.FindObjectsOfType<Footballer>() as Footballer[];
+		Footballer[] allFballers = UnityEngine.Object.FindObjectsOfType<Footballer>();
 
 		foreach(Footballer f in allFballers){
 			if(f.enabled && f != GetComponent<Footballer>()){
@@ -463,11 +463,11 @@ public class Footballer : MonoBehaviour
 
 			// Team2 outfield players become triggers for the duration of the slide, so the tackle
 			// registers through OnTriggerEnter2D instead of a physical push.
-			GameObject[] allFootballers = (GameObject[]) UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+			GameObject[] allObjects = (GameObject[]) UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
 
-			for(int i = 0; i < allFootballers.Length; i++){
-				if(allFootballers[i].tag == "Team2" && !allFootballers[i].name.Contains("Goalkeeper") && !allFootballers[i].name.Contains("Ball")){
-					allFootballers[i].GetComponent<BoxCollider2D>().isTrigger = true;
+			for(int i = 0; i < allObjects.Length; i++){
+				if(allObjects[i].tag == "Team2" && !allObjects[i].name.Contains("Goalkeeper") && !allObjects[i].name.Contains("Ball")){
+					allObjects[i].GetComponent<BoxCollider2D>().isTrigger = true;
 				}
 			}
 			animator.Play("FSlide");
@@ -492,14 +492,14 @@ public class Footballer : MonoBehaviour
 		this.findBall = GameObject.Find("Ball"); //Find Ball GameObject
 		Physics2D.IgnoreCollision(this.GetComponent<BoxCollider2D>(), this.findBall.GetComponent<CircleCollider2D>(), false);//Disable Ignoring Player and Ball Collider
 
-		GameObject[] allFootballers = (GameObject[]) UnityEngine.Object.FindObjectsOfType(typeof(GameObject)); 
+		GameObject[] allObjects = (GameObject[]) UnityEngine.Object.FindObjectsOfType(typeof(GameObject)); 
 
 		
-		for(int i = 0; i < allFootballers.Length; i++){
+		for(int i = 0; i < allObjects.Length; i++){
 			// StopSlide leaves a fallen opponent as a trigger; that opponent's own fall routine
 			// restores it.
-			if(allFootballers[i].tag == "Team2" && !allFootballers[i].name.Contains("Goalkeeper") && !allFootballers[i].name.Contains("Ball") && !allFootballers[i].GetComponent<FootballerAI>().fall){
-				allFootballers[i].GetComponent<BoxCollider2D>().isTrigger = false;
+			if(allObjects[i].tag == "Team2" && !allObjects[i].name.Contains("Goalkeeper") && !allObjects[i].name.Contains("Ball") && !allObjects[i].GetComponent<FootballerAI>().fall){
+				allObjects[i].GetComponent<BoxCollider2D>().isTrigger = false;
 			}
 		}
 

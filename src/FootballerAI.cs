@@ -964,16 +964,16 @@ public class FootballerAI : MonoBehaviour {
 
 
 
-        GameObject[] scripts = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+        GameObject[] allObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
         
         // While a Team2 player slides, Team1 outfield colliders become triggers, so the tackle
         // arrives through OnTriggerEnter2D.
         if (transform.tag=="Team2")
         {
-            for (int i = 0; i < scripts.Length; i++)
+            for (int i = 0; i < allObjects.Length; i++)
             {
-                if (scripts[i].tag == "Team1" && !scripts[i].name.Contains("Goalkeeper") && !scripts[i].name.Contains("Ball"))
-                    scripts[i].GetComponent<BoxCollider2D>().isTrigger = true;
+                if (allObjects[i].tag == "Team1" && !allObjects[i].name.Contains("Goalkeeper") && !allObjects[i].name.Contains("Ball"))
+                    allObjects[i].GetComponent<BoxCollider2D>().isTrigger = true;
             }
         }
             
@@ -992,15 +992,15 @@ public class FootballerAI : MonoBehaviour {
         velocity = new Vector2(0, 0);
         slide = false;
         Physics2D.IgnoreCollision(GetComponent<BoxCollider2D>(), ball.GetComponent<CircleCollider2D>(),false);
-        GameObject[] scripts = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+        GameObject[] allObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
         if (transform.tag == "Team2")
         {
-            for (int i = 0; i < scripts.Length; i++)
+            for (int i = 0; i < allObjects.Length; i++)
             {
                 // Colliders are restored only for players who have not fallen, since a fallen
                 // player's trigger is cleared by its own Fall routine.
-                if (scripts[i].tag == "Team1" && !scripts[i].name.Contains("Goalkeeper") && !scripts[i].name.Contains("Ball") && !scripts[i].GetComponent<FootballerAI>().fall)
-                    scripts[i].GetComponent<BoxCollider2D>().isTrigger = false;
+                if (allObjects[i].tag == "Team1" && !allObjects[i].name.Contains("Goalkeeper") && !allObjects[i].name.Contains("Ball") && !allObjects[i].GetComponent<FootballerAI>().fall)
+                    allObjects[i].GetComponent<BoxCollider2D>().isTrigger = false;
 
             }
         }

@@ -865,8 +865,8 @@ public class OnePlayerManager : MonoBehaviour {
 	/// so it can still roll into the net.
 	/// </summary>
 	void ResetPhysic(){
-		GameObject[] allFootballers = FindObjectsOfType<GameObject> ();
-		foreach (GameObject f in allFootballers) {
+		GameObject[] allObjects = FindObjectsOfType<GameObject> ();
+		foreach (GameObject f in allObjects) {
 			// This scans every GameObject in the scene by name on each call.
 			if (f.name.Contains ("Footballer") || f.name.Contains ("Santra") || f.name.Contains("Goalkeeper") || f.name.Contains("Ball")) {
 				if (f.GetComponent<Rigidbody2D> () != null) {

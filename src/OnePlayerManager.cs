@@ -558,8 +558,8 @@ public class OnePlayerManager : MonoBehaviour {
 
 
 
-					GameObject[] t1Santra = GameObject.FindGameObjectsWithTag ("Team1");
-					foreach(GameObject sn in t1Santra){
+					GameObject[] team1s = GameObject.FindGameObjectsWithTag ("Team1");
+					foreach(GameObject sn in team1s){
 						if (sn.name.Contains ("Footballer") || sn.name.Contains("Santra")) {
 							if (sn.GetComponent<Footballer> ().enabled) {
 								sn.GetComponent<Footballer> ().enabled = false;
@@ -617,8 +617,8 @@ public class OnePlayerManager : MonoBehaviour {
 						t2Players [2].transform.position = new Vector2 (9.75f, lastPos.y - 2.4f);
 
 					}
-					GameObject[] t1Santra = GameObject.FindGameObjectsWithTag ("Team1");
-					foreach(GameObject sn in t1Santra){
+					GameObject[] team1s = GameObject.FindGameObjectsWithTag ("Team1");
+					foreach(GameObject sn in team1s){
 						if (sn.name.Contains ("Footballer") || sn.name.Contains("Santra")) {
 							if (sn.GetComponent<Footballer> ().enabled) {
 								sn.GetComponent<Footballer> ().enabled = false;
@@ -686,8 +686,8 @@ public class OnePlayerManager : MonoBehaviour {
 					}
 
 
-					GameObject[] t2Santra = GameObject.FindGameObjectsWithTag ("Team2");
-					foreach(GameObject sn in t2Santra){
+					GameObject[] team2s = GameObject.FindGameObjectsWithTag ("Team2");
+					foreach(GameObject sn in team2s){
 						if (sn.name.Contains ("Footballer") || sn.name.Contains("Santra")) {
 							sn.transform.position = sn.GetComponent<FootballerAI> ().defendPos;
 						}
@@ -729,8 +729,8 @@ public class OnePlayerManager : MonoBehaviour {
 						t1Players [2].transform.position = new Vector2 (9.75f, lastPos.y - 2.4f);
 
 					}
-					GameObject[] t2Santra = GameObject.FindGameObjectsWithTag ("Team2");
-					foreach(GameObject sn in t2Santra){
+					GameObject[] team2s = GameObject.FindGameObjectsWithTag ("Team2");
+					foreach(GameObject sn in team2s){
 						if (sn.name.Contains ("Footballer") || sn.name.Contains("Santra")) {
 							sn.transform.position = sn.GetComponent<FootballerAI> ().defendPos;
 						}
@@ -1025,8 +1025,8 @@ public class OnePlayerManager : MonoBehaviour {
 	/// </summary>
 	void ResetFootballers(){
 		ResetPhysic ();
-		GameObject[] t1Santra = GameObject.FindGameObjectsWithTag ("Team1");
-		foreach(GameObject sn in t1Santra){
+		GameObject[] team1s = GameObject.FindGameObjectsWithTag ("Team1");
+		foreach(GameObject sn in team1s){
 			if (sn.name.Contains ("Goalkeeper")) {
 				if (sn.GetComponent<Goalkeeper> ().enabled) {
 					sn.GetComponent<Goalkeeper> ().enabled = false;
@@ -1054,8 +1054,8 @@ public class OnePlayerManager : MonoBehaviour {
 			}
 		}
 
-		GameObject[] t2Santra = GameObject.FindGameObjectsWithTag ("Team2");
-		foreach(GameObject sn in t2Santra){
+		GameObject[] team2s = GameObject.FindGameObjectsWithTag ("Team2");
+		foreach(GameObject sn in team2s){
 			if (sn.name.Contains ("Goalkeeper")) {
 				sn.GetComponent<GoalkeeperAI> ().enabled = true;
 				sn.transform.position = sn.GetComponent<GoalkeeperAI> ().startPos;

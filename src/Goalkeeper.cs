@@ -299,59 +299,58 @@ public class Goalkeeper : MonoBehaviour
 				axis = CrossPlatformInputManager.GetAxis ("Horizontal");
 				axis2 = CrossPlatformInputManager.GetAxis ("Vertical");
 
-				float rotationVelocity;
-				rotationVelocity = Mathf.Atan2 (axis2, axis);
+				float rot_z = Mathf.Atan2 (axis2, axis);
 
-				if (rotationVelocity <= 1.9f && rotationVelocity >= 0.95f) {
+				if (rot_z <= 1.9f && rot_z >= 0.95f) {
 					move = true;
 
 					velocity.x = 0;
 					velocity.y = 2;
 
 					zRot = 0;
-				} else if (rotationVelocity <= 0.94f && rotationVelocity >= 0.4f) {
+				} else if (rot_z <= 0.94f && rot_z >= 0.4f) {
 					move = true;
 
 					velocity.x = 2;
 					velocity.y = 2;
 
 					zRot = -45;
-				} else if (rotationVelocity <= 0.39f && rotationVelocity >= -0.3f) {
+				} else if (rot_z <= 0.39f && rot_z >= -0.3f) {
 					move = true;
 
 					velocity.x = 2;
 					velocity.y = 0;
 
 					zRot = -90;
-				} else if (rotationVelocity <= -0.31f && rotationVelocity >= -0.8f) {
+				} else if (rot_z <= -0.31f && rot_z >= -0.8f) {
 					move = true;
 
 					velocity.x = 2;
 					velocity.y = -2;
 
 					zRot = 225;
-				} else if (rotationVelocity <= -0.81f && rotationVelocity >= -2f) {
+				} else if (rot_z <= -0.81f && rot_z >= -2f) {
 					move = true;
 
 					velocity.x = 0;
 					velocity.y = -2;
 
 					zRot = 180;
-				} else if (rotationVelocity <= -2.1f && rotationVelocity >= -2.6f) {
+				} else if (rot_z <= -2.1f && rot_z >= -2.6f) {
 					move = true;
 
 					velocity.x = -2;
 					velocity.y = -2;
 
 					zRot = -225;
-				} else if (rotationVelocity <= -2.61f || rotationVelocity > 2.61f) {
+				} else if (rot_z <= -2.61f || rot_z > 2.61f) {
 					move = true;
 
 					velocity.x = -2;
 					velocity.y = 0;
 
 					zRot = 90;
-				} else if (rotationVelocity <= 2.61f && rotationVelocity >= 1.89f) {
+				} else if (rot_z <= 2.61f && rot_z >= 1.89f) {
 					move = true;
 
 					velocity.x = -2;

@@ -484,41 +484,41 @@ public class Ball : MonoBehaviour
     /// Shot strengths scale a normalised direction: shoot 420, long 400, pass 320, throw 200,
     /// corner 500, fall 80. A zero vector normalises to zero, so it applies no force.
     /// </summary>
-    public void Shoot(Vector2 zRot)
+    public void Shoot(Vector2 direction)
     {
         this.GetComponent<Animator>().Play("BallShootPas");
-        this.GetComponent<Rigidbody2D>().AddForceAtPosition(zRot.normalized * 420.0f, this.transform.position);
+        this.GetComponent<Rigidbody2D>().AddForceAtPosition(direction.normalized * 420.0f, this.transform.position);
     }
 
-    public void ShootPas(Vector2 zRot)
+    public void ShootPas(Vector2 direction)
     {
         this.GetComponent<Animator>().Play("BallShoot");
-        this.GetComponent<Rigidbody2D>().AddForceAtPosition(zRot.normalized * 320.0f, this.transform.position);
+        this.GetComponent<Rigidbody2D>().AddForceAtPosition(direction.normalized * 320.0f, this.transform.position);
     }
 
-    public void LongShoot(Vector2 zRot)
+    public void LongShoot(Vector2 direction)
     {
         this.GetComponent<Animator>().Play("BallLongShoot");
-        this.GetComponent<Rigidbody2D>().AddForceAtPosition(zRot.normalized * 400.0f, this.transform.position);
+        this.GetComponent<Rigidbody2D>().AddForceAtPosition(direction.normalized * 400.0f, this.transform.position);
         longShoot = true;
     }
 
-    public void FallShoot(Vector2 zRot)
+    public void FallShoot(Vector2 direction)
     {
         this.GetComponent<Animator>().Play("BallIdle");
-        this.GetComponent<Rigidbody2D>().AddForceAtPosition(zRot.normalized * 80.0f, this.transform.position);
+        this.GetComponent<Rigidbody2D>().AddForceAtPosition(direction.normalized * 80.0f, this.transform.position);
     }
 
-    public void ThrowShoot(Vector2 throwRot)
+    public void ThrowShoot(Vector2 direction)
     {
         this.GetComponent<Animator>().Play("BallIdle");
-        this.GetComponent<Rigidbody2D>().AddForceAtPosition(throwRot.normalized * 200, this.transform.position);
+        this.GetComponent<Rigidbody2D>().AddForceAtPosition(direction.normalized * 200, this.transform.position);
     }
 
-    public void CornerShoot(Vector2 cornerRot)
+    public void CornerShoot(Vector2 direction)
     {
         this.GetComponent<Animator>().Play("BallLongShoot");
-        this.GetComponent<Rigidbody2D>().AddForceAtPosition(cornerRot.normalized * 500, this.transform.position);
+        this.GetComponent<Rigidbody2D>().AddForceAtPosition(direction.normalized * 500, this.transform.position);
     }
 
     /// <summary>

@@ -848,13 +848,13 @@ public class FootballerAI : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Turning after 0.5 s and unlocking 1 s later means at most one turn every 1.5 s. A zRot of
-    /// 135 gives a z rotation of 45°.
+    /// Turning after 0.5 s and unlocking 1 s later means at most one turn every 1.5 s. A turnAngle
+    /// of 135 gives a z rotation of 45°.
     /// </summary>
-    IEnumerator Turn(float zRot)
+    IEnumerator Turn(float turnAngle)
     {
         yield return new WaitForSeconds(0.5f);
-        transform.rotation = Quaternion.AngleAxis(zRot - 90, Vector3.forward);
+        transform.rotation = Quaternion.AngleAxis(turnAngle - 90, Vector3.forward);
         yield return new WaitForSeconds(1f);
         turn = false;
 

@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+using System.Collections;
 
 public class PFootballer : MonoBehaviour
 {
@@ -84,12 +86,12 @@ public class PFootballer : MonoBehaviour
 
     private void Update()
     {
-        axis = joystickObj.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().delta.x;
+        axis = joystickObj.GetComponent<Joystick>().delta.x;
         if (transform.name.Contains("Footballer"))
         {
             if (transform.tag == "Team1")
             {
-                if (joystickObj.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().delta != UnityEngine.Vector3.zero)
+                if (joystickObj.GetComponent<Joystick>().delta != Vector3.zero)
                 {
                     // Only a firm push (|x| > 0.5) picks a side; anything weaker aims at the
                     // middle. Pushing right gives index 0, which aims at x = -3.9, and pushing
@@ -134,7 +136,7 @@ public class PFootballer : MonoBehaviour
             }
             else
             {
-                if (joystickObj.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().delta != UnityEngine.Vector3.zero)
+                if (joystickObj.GetComponent<Joystick>().delta != Vector3.zero)
                 {
                     // For the keeper, pushing right gives index 2, which is the "Left" dive toward
                     // negative x. This mirrors the shooter mapping.
@@ -222,7 +224,7 @@ public class PFootballer : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator ShootAI()
+    IEnumerator ShootAI()
     {
         yield return new WaitForSeconds(3f);
         shoot = true;
@@ -272,7 +274,7 @@ public class PFootballer : MonoBehaviour
                 break;
         }
         // Resetting delta every frame means the aim has to be held, not flicked.
-        joystickObj.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().delta = UnityEngine.Vector3.zero;
+        joystickObj.GetComponent<Joystick>().delta = Vector3.zero;
     }
 
     void CatchBall()
@@ -308,7 +310,7 @@ public class PFootballer : MonoBehaviour
                 catchSide = "Left";
                 break;
         }
-        joystickObj.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().delta = UnityEngine.Vector3.zero;
+        joystickObj.GetComponent<Joystick>().delta = Vector3.zero;
         // The collider is rebuilt so it follows the new sprite's outline.
         Destroy(GetComponent<PolygonCollider2D>());
         gameObject.AddComponent<PolygonCollider2D>();

@@ -359,7 +359,8 @@ public class GoalkeeperAI : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D trig2D)
 	{
-		if (!enabled || opManager.goal || transform.FindChild ("Ball") == null) {
+		Transform heldBall = transform.FindChild ("Ball");
+		if (!enabled || opManager.goal || heldBall == null) {
 			return;
 		}
 
@@ -381,7 +382,6 @@ public class GoalkeeperAI : MonoBehaviour
 			// The side that conceded kicks off. The goal trigger is turned off so the same goal
 			// cannot be counted again before the manager resets play.
 			opManager.santraPlayerName = team1Scores ? opManager.team2 : opManager.team1;
-			GameObject heldBall = transform.FindChild ("Ball").gameObject;
 			trig2D.GetComponent<BoxCollider2D> ().enabled = false;
 			if (heldBall.GetComponent<Rigidbody2D> () != null) {
 				heldBall.GetComponent<Rigidbody2D> ().drag = 10f;

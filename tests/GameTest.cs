@@ -71,4 +71,12 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetInt(prefix + "matchNumber", matchNumber);
         PlayerPrefs.Save();
     }
+
+    /// <summary>The match scene of a saved run, after its first frames.</summary>
+    protected static void StartMatch(int gameMod = 0, string team1 = "Brazil", string team2 = "England", int matchNumber = 0)
+    {
+        SaveRun(gameMod, team1, team2, matchNumber);
+        Load("1Player");
+        Wait(0.5f);
+    }
 }

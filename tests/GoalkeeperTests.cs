@@ -6,13 +6,6 @@ public class GoalkeeperTests : GameTest
 {
     static OnePlayerManager Manager { get { return Camera.main.GetComponent<OnePlayerManager>(); } }
 
-    static void StartMatch()
-    {
-        SaveRun(0, "Brazil", "England", 0);
-        Load("1Player");
-        Wait(0.5f);
-    }
-
     /// <summary>Play is on and the ball is loose at that spot, rolling at that speed.</summary>
     static GameObject LooseBall(Vector2 at, Vector2 velocity)
     {

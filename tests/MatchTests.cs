@@ -14,13 +14,6 @@ public class MatchTests : GameTest
     static string Spots<T>(IEnumerable<T> spots) => string.Join(" ", spots.Select(s => s.ToString()).OrderBy(s => s));
     static string Spots(string team, string name = "") => Spots(Outfield(team).Where(p => p.name.StartsWith(name)).Select(p => (Vector2)p.transform.position));
 
-    static void StartMatch(int gameMod = 0, string team1 = "Brazil", string team2 = "England", int matchNumber = 0)
-    {
-        SaveRun(gameMod, team1, team2, matchNumber);
-        Load("1Player");
-        Wait(0.5f);
-    }
-
     static void KickOff() { StartMatch(); Click("AButton"); }
 
     static void PlayToFullTime(int goals1, int goals2)

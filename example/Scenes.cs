@@ -110,10 +110,7 @@ public static class Scenes
 
     static void BuildMatch()
     {
-        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.AddComponent<Camera>();
-        camera.AddComponent<AudioSource>();
+        GameObject camera = MainCamera();
         foreach (string sound in new[] { "GoalSound", "WhistleSound", "ClapSound", "HalfTimeSound" })
             Make(sound, camera.transform).AddComponent<AudioSource>();
         OnePlayerManager manager = camera.AddComponent<OnePlayerManager>();
@@ -168,10 +165,7 @@ public static class Scenes
         ball.AddComponent<CircleCollider2D>().radius = 0.03f;
         ball.AddComponent<PBall>().textFont = new Font { name = "Placeholder" };
 
-        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.AddComponent<Camera>();
-        camera.AddComponent<AudioSource>();
+        GameObject camera = MainCamera();
         PManager manager = camera.AddComponent<PManager>();
         manager.pFPos = new Vector2(-1, -3);
         manager.pGPos = new Vector2(0, 2);
@@ -197,6 +191,16 @@ public static class Scenes
         ExitDialog(canvas, () => manager.YesBtn(), () => manager.NoBtn());
         Cup(canvas);
         Controls(canvas, false);
+    }
+
+    /// <summary>The camera that the scene's manager sits on, with the AudioSource that the manager mutes.</summary>
+    static GameObject MainCamera()
+    {
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.transform.position = new Vector3(0, 0, -10);
+        camera.AddComponent<Camera>();
+        camera.AddComponent<AudioSource>();
+        return camera;
     }
 
     static void GoalTrigger(string name, Vector2 position, Vector2 size)
